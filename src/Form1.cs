@@ -286,7 +286,7 @@ namespace bin2pal
                                 int str3 = Conversions.ToInteger(Strings.Mid(str1, 2, 1));
                                 int str4 = Conversions.ToInteger(Strings.Mid(str1, 3, 1));
                                 // Each digit indexes the 8-step level table, so "725" becomes
-                                // (0xDB, 0x49, 0xB6).
+                                // (0xFF, 0x49, 0xB6).
                                 co = Color.FromArgb(webalf[str2], webalf[str3], webalf[str4]);
                             }
                             catch (Exception)

@@ -35,6 +35,7 @@ namespace bin2pal
             // 
             // VScrollBar1
             // 
+            this.VScrollBar1.LargeChange = 1;
             this.VScrollBar1.Location = new System.Drawing.Point(537, 9);
             this.VScrollBar1.Name = "VScrollBar1";
             this.VScrollBar1.Size = new System.Drawing.Size(18, 242);

@@ -29,9 +29,12 @@ namespace bin2pal.Tests
         public void Type(string text)
         {
             Box.Text = text;
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(Box, new object[] { new KeyEventArgs(Keys.Return) });
+            Press(Box, Keys.Return);
         }
+
+        public static void Press(Control target, Keys key) =>
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(target, new object[] { new KeyEventArgs(key) });
     }
 
     public class Form1Tests : IDisposable
@@ -108,6 +111,11 @@ namespace bin2pal.Tests
             All(Red, form.LeftGrid);
             All(Blue, form.RightGrid.Take(255), 255);
             Is(Black, form.RightGrid[255]);   // its second byte lies past the end of the file
+
+            // End on the scroll bar reaches the last page.
+            TestForm.Press(form.Bar, Keys.End);
+            Assert.Equal(3, form.Bar.Value);
+            Assert.Equal("600", form.Box.Text);
         }
 
         [Fact]

@@ -223,9 +223,9 @@ namespace bin2pal
                 // Pages are counted from the last byte index, so a 1024-byte file gives round(1023
                 // / 512) = 2 as the maximum.
                 VScrollBar1.Maximum = (int)Math.Round(Information.UBound(bytbin, 1) / 512d);
-                // The maximum is set first, so that page 1 fits; the page is drawn here too, since
-                // ValueChanged does not fire when the value stays the same.
-                VScrollBar1.Value = Math.Min(1, VScrollBar1.Maximum);
+                // The file opens at its first page; the page is drawn here too, since ValueChanged
+                // does not fire when the value stays the same.
+                VScrollBar1.Value = 0;
                 VScrollBar1_ValueChanged(VScrollBar1, EventArgs.Empty);
             }
         }

@@ -74,19 +74,20 @@ namespace bin2pal.Tests
         }
 
         [Fact]
-        public void DropOpensTheFileAtPageOne()
+        public void DropOpensTheFileAtItsFirstPage()
         {
             string a = File("a.bin", 16384, 0x0A, 0x4E);
             Assert.Equal(DragDropEffects.Copy, form.DragIn(a));
             form.Drop(a);
             Assert.Equal(a, form.Text);
             Assert.Equal(32, form.Bar.Maximum);
-            Assert.Equal(1, form.Bar.Value);
+            Assert.Equal(0, form.Bar.Value);
+            Assert.Equal("0", form.Box.Text);
             All(Color.FromArgb(0xFF, 0x49, 0xB6), form.LeftGrid);   // 0A4E is "725"
             All(Black, form.RightGrid);                             // 4E0A is in no line of the table
 
-            // A second file, dropped while page 1 shows, is drawn all the same.
-            form.Drop(File("b.bin", 16384, 0x00, 0x0E, 200));
+            // A second file, dropped while page 0 shows, is drawn all the same.
+            form.Drop(File("b.bin", 16384, 0x00, 0x0E));
             All(Red, form.LeftGrid);
             All(Blue, form.RightGrid);
 

@@ -111,14 +111,19 @@ namespace bin2pal
             {
                 return;
             }
+            StreamReader srSTR = null;
             try
             {
-                StreamReader srSTR = new StreamReader(strROM, Encoding.GetEncoding("Shift_JIS"));
+                srSTR = new StreamReader(strROM, Encoding.GetEncoding("Shift_JIS"));
                 strDAT = srSTR.ReadToEnd();
                 srSTR.Close();
             }
             catch (Exception)
             {
+                if (srSTR != null)
+                {
+                    srSTR.Close();
+                }
             }
             // The table is split on CR LF; a file that uses only LF becomes one line and matches
             // nothing.
@@ -198,9 +203,10 @@ namespace bin2pal
                 }
                 //ファイルを開く
                 long ln;
+                FileStream FS = null;
                 try
                 {
-                    FileStream FS = new FileStream(strFNM[0], FileMode.Open, FileAccess.Read);
+                    FS = new FileStream(strFNM[0], FileMode.Open, FileAccess.Read);
                     // The array is sized from Length, and the cast to int throws on files over 2
                     // GB, so those are treated as unreadable.
                     ln = FS.Length - 1L;
@@ -215,6 +221,10 @@ namespace bin2pal
                 catch (Exception)
                 {
                     // If the file cannot be read, one blank page of zeros is shown instead.
+                    if (FS != null)
+                    {
+                        FS.Close();
+                    }
                     bytbin = new byte[511 + 1];
                 }
                 //タイトルバーに表示

@@ -106,15 +106,15 @@ namespace bin2pal
             string strDAT = "";
             // Without the table file the form loads with no swatches, and scrolling then only
             // updates the offset fields.
-            string strROM = strPAT + "\\rgb2pal.txt";
-            if (!(File.Exists(strROM)))
+            string strTBL = strPAT + "\\rgb2pal.txt";
+            if (!(File.Exists(strTBL)))
             {
                 return;
             }
             StreamReader srSTR = null;
             try
             {
-                srSTR = new StreamReader(strROM, Encoding.GetEncoding("Shift_JIS"));
+                srSTR = new StreamReader(strTBL, Encoding.GetEncoding("Shift_JIS"));
                 strDAT = srSTR.ReadToEnd();
                 srSTR.Close();
             }
@@ -295,12 +295,12 @@ namespace bin2pal
                                 str1 = HexX(bytbin[(int)(cnt + tate + port * 32 + num * 2)]) + HexX(bytbin[(int)(cnt + tate + port * 32 + num * 2 + 1)]);
                                 str1 = Num2RGB(str1);
                                 //パレットの色に変換する
-                                int str2 = Conversions.ToInteger(Strings.Mid(str1, 1, 1));
-                                int str3 = Conversions.ToInteger(Strings.Mid(str1, 2, 1));
-                                int str4 = Conversions.ToInteger(Strings.Mid(str1, 3, 1));
+                                int intR = Conversions.ToInteger(Strings.Mid(str1, 1, 1));
+                                int intG = Conversions.ToInteger(Strings.Mid(str1, 2, 1));
+                                int intB = Conversions.ToInteger(Strings.Mid(str1, 3, 1));
                                 // Each digit indexes the 8-step level table, so "725" becomes
                                 // (0xFF, 0x49, 0xB6).
-                                co = Color.FromArgb(webalf[str2], webalf[str3], webalf[str4]);
+                                co = Color.FromArgb(webalf[intR], webalf[intG], webalf[intB]);
                             }
                             catch (Exception)
                             {

@@ -165,23 +165,21 @@ namespace bin2pal
         {
             Lbl = new Label();
             //ラベルの設定
-            Label NewLbl = Lbl;
-            NewLbl.Visible = true;     //表示
-            NewLbl.AutoSize = false;   //自動サイズ調整
+            Lbl.Visible = true;     //表示
+            Lbl.AutoSize = false;   //自動サイズ調整
             //ラベルの座標,幅,高さを指定
             checked
             {
-                NewLbl.Top = 32 + idx1 * 16;
-                NewLbl.Left = 16 + idx2 * 16;
+                Lbl.Top = 32 + idx1 * 16;
+                Lbl.Left = 16 + idx2 * 16;
                 // palB sits 272 pixels to the right of palA, with the scrollbar at x 272 between
                 // the two grids.
                 if (!bolLFT)
-                    NewLbl.Left += 16 + 256;
-                NewLbl.Width = 16;
-                NewLbl.Height = 16;
+                    Lbl.Left += 16 + 256;
+                Lbl.Width = 16;
+                Lbl.Height = 16;
             }
-            NewLbl.BackColor = Color.Black;  //背景色の設定
-            NewLbl = null;
+            Lbl.BackColor = Color.Black;  //背景色の設定
             //コントロールに追加
             Controls.Add(Lbl);  //フォームにコントロールを追加する
         }

@@ -191,7 +191,7 @@ namespace bin2pal
             {
                 // An empty drop list or a blank first name is ignored; only the first dropped file
                 // is used.
-                if (strFNM.Length - 1 < 0)
+                if (strFNM.Length == 0)
                 {
                     return;
                 }
@@ -223,7 +223,7 @@ namespace bin2pal
                     {
                         FS.Close();
                     }
-                    bytbin = new byte[511 + 1];
+                    bytbin = new byte[512];
                 }
                 //タイトルバーに表示
                 this.Text = strFNM[0];
@@ -245,7 +245,7 @@ namespace bin2pal
                 return;
             }
             string[] strFNM = (string[])e.Data.GetData(DataFormats.FileDrop);
-            if (strFNM.Length - 1 < 0)
+            if (strFNM.Length == 0)
             {
                 return;
             }
@@ -367,7 +367,7 @@ namespace bin2pal
                     // The "&H0" prefix makes the typed text parse as hex, even when empty. Integer
                     // division picks the page, so 0x5FF goes to page 2. An invalid value or one
                     // outside the scrollbar range is ignored.
-                    VScrollBar1.Value = (int)Math.Round(Conversion.Fix(Conversions.ToLong("&H0" + TextBox1.Text) / 512d));
+                    VScrollBar1.Value = (int)Conversion.Fix(Conversions.ToLong("&H0" + TextBox1.Text) / 512d);
                 }
                 catch (Exception)
                 {
